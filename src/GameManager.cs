@@ -1,0 +1,61 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Runs one level: the shots it gives, the stickmen left and the end of the level.
+/// </summary>
+public class GameManager : MonoBehaviour
+{
+    public static int tutorial;
+    public static bool hint;
+
+    public LevelData levelData;
+    public int totalshot;
+    public int currentShot;
+    public int StickManCount;
+    public bool ShootLaser;
+
+    bool gameOverRaised;
+    bool gameCompleteRaised;
+
+    void Start()
+    {
+        // The shots for the level come from the entry named like the scene.
+        foreach (LevelBullets a in levelData.bulletsc)
+        {
+            if (a.name == SceneManager.GetActiveScene().name)
+            {
+                totalshot = a.BulletesForLevel;
+            }
+        }
+        currentShot = totalshot;
+    }
+
+    void Update()
+    {
+        StickManCount = GameObject.FindGameObjectsWithTag("Stickman").Length;
+
+        if (ShootLaser)
+        {
+            ShootLaser = false;
+            if (currentShot > 0)
+            {
+                currentShot--;
+                // The last shot is gone and stickmen are left: InGameUI checks again before the
+                // game over panel shows.
+                if (currentShot == 0 && StickManCount > 0 && !gameOverRaised)
+                {
+                    gameOverRaised = true;
+                    GameEvents.OnGameOver(this, EventArgs.Empty);
+                }
+            }
+        }
+
+        if (StickManCount <= 0 && !gameCompleteRaised)
+        {
+            gameCompleteRaised = true;
+            GameEvents.OnGameComplete(this, EventArgs.Empty);
+        }
+    }
+}
