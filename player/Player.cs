@@ -130,7 +130,7 @@ public static class Player
             case Transform t:
                 return (t.localPosition.Equals(default(Vector3)) ? "" : " pos " + t.localPosition) + (t.rotation.Equals(Quaternion.identity) ? "" : " rot " + t.rotation);
             case Text x: s = "Text \"" + x.text + "\"" + Tint(x.color); break;
-            case Image x: s = "Image " + (x.sprite ? x.sprite.name : "") + Tint(x.color); break;
+            case Image x: s = "Image" + (x.sprite ? " " + x.sprite.name : "") + Tint(x.color); break;
             case Button x: s = x.interactable ? "Button" : "Button not interactable"; break;
             case Animator x: s = "Animator" + string.Concat(x.values.Select(v => " " + v.Key + "=" + v.Value)); break;
             case SkinnedMeshRenderer x: s = "SkinnedMeshRenderer " + (x.material ? x.material.name : ""); break;

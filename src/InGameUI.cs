@@ -141,6 +141,8 @@ public class InGameUI : MonoBehaviour
         soundcontrol = FindObjectOfType<SoundController>();
         gameManager = FindObjectOfType<GameManager>();
         LevelNo.text = "" + SceneManager.GetActiveScene().name;
+        shootLeftBtn.SetActive(PlayerPrefs.GetInt("FireButton") == 0);
+        shootRightBtn.SetActive(PlayerPrefs.GetInt("FireButton") == 1);
 
         // A hint run starts paused, and only the got-it panel is shown.
         if (GameManager.hint == true)
@@ -441,6 +443,7 @@ public class InGameUI : MonoBehaviour
 
     public void videodoublecoins(int a)
     {
+        MyAdsManager.Rewardcase = a;
         MyAdsManager.Instance.RequestVideo(a);
         FindObjectOfType<Stars>().RewardDoubleCoins();
     }
@@ -452,6 +455,7 @@ public class InGameUI : MonoBehaviour
 
     public void videoresume(int a)
     {
+        MyAdsManager.Rewardcase = a;
         MyAdsManager.Instance.RequestVideo(a);
     }
 
@@ -467,6 +471,7 @@ public class InGameUI : MonoBehaviour
 
     public void watchvideo(int x)
     {
+        MyAdsManager.Rewardcase = x;
         MyAdsManager.Instance.RequestVideo(x);
         Reward();
     }

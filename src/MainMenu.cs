@@ -82,7 +82,6 @@ public class MainMenu : MonoBehaviour
     void Awake()
     {
 		
-		PlayerPrefs.DeleteKey("TotalCoins");
 		tempColor = GetFreeCoins.color;
 		instance = this;
         // Coins and level progress start at 0 only when both keys are missing.
@@ -325,7 +324,7 @@ public class MainMenu : MonoBehaviour
 
 	public void dailyrewardvideo(int b)
 	{
-
+		watchvideo(b);
 	}
 
 	public void rewarddailycoins()
@@ -953,7 +952,7 @@ public class MainMenu : MonoBehaviour
 		{
 			if (canDisplay == false)
 			{
-				rewBtn.interactable = true;
+				rewBtn.interactable = false;
 				avlibletxt.SetActive(false);
 				notavlibletxt.SetActive(true);
 				yield return new WaitForSeconds(30);
@@ -963,8 +962,8 @@ public class MainMenu : MonoBehaviour
 			{
 				yield return new WaitForSeconds(2);
 				rewBtn.interactable = true;
-				avlibletxt.SetActive(false);
-				notavlibletxt.SetActive(true);
+				avlibletxt.SetActive(true);
+				notavlibletxt.SetActive(false);
 			}
 		}
 	}

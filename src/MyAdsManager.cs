@@ -61,7 +61,7 @@ public class MyAdsManager : MonoBehaviour
 
     public void RequestINT()
     {
-      
+        BrireVioAds.getInstance().loadInterstitialAds();
     }
 
     public void ShowINT()

@@ -29,12 +29,10 @@ public class BrireVioAds : MonoBehaviour {
 
 
 		/// <summary>
-		/// Has an empty body, and onPause and onResume are never called from the shown code. Unity
-		/// calls methods only when their names match its message names exactly, so these lowercase
-		/// names are not called automatically.
+		/// Passes the app leaving and coming back on to the plugin's onPause and onResume.
 		/// </summary>
 		void OnApplicationPause(bool pauseStatus) {
-
+			if (pauseStatus) onPause(); else onResume();
 		}
 
 		void onPause(){
