@@ -91,6 +91,7 @@ public static class Scenes
         levelUI.AddComponent<LevelSelection>().Loading = loading;
         ScrollRectSnap snap = Add<ScrollRectSnap>(levelUI, "Chapters");
         GameObject content = Go(snap.gameObject, "content");
+        snap.content = content.transform;
         GameObject levels = Go(content, "Levels");
         levels.AddComponent<Levels>();
         for (int i = 1; i <= 60; i++)

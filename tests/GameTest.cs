@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,6 +25,10 @@ public abstract class GameTest : IDisposable
         Player.Start(null);
     }
 
+    protected static int Now { get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
+
+    protected static string Scene { get { return SceneManager.GetActiveScene().name; } }
+
     protected void Do(params string[] commands)
     {
         foreach (string command in commands)
@@ -31,9 +37,23 @@ public abstract class GameTest : IDisposable
         }
     }
 
+    /// <summary>Today's daily bonus counts as claimed, so its panel stays away.</summary>
+    protected static void Claimed() { PlayerPrefs.SetInt("LastReward", Now); }
+
+    /// <summary>Opens a level from the menu through the loading screen, which loads "LevelName".</summary>
+    protected void Play(string level)
+    {
+        Claimed();
+        PlayerPrefs.SetString("LevelName", level);
+        Do("call MainMenu.openpanel LoadingUi", "wait 0.1");
+        Assert.Equal(level, Scene);
+    }
+
     protected static GameObject Find(string name) { return GameObject.Find(name); }
 
     protected static bool Shows(string name) { return GameObject.Find(name) != null; }
+
+    protected static string Text(string name) { return GameObject.Find(name).GetComponent<Text>().text; }
 
     protected static T Get<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
