@@ -47,7 +47,7 @@ public class GameManager : MonoBehaviour
                 if (currentShot == 0 && StickManCount > 0 && !gameOverRaised)
                 {
                     gameOverRaised = true;
-                    GameEvents.OnGameOver(this, EventArgs.Empty);
+                    GameEvents.OnGameOver?.Invoke(this, EventArgs.Empty);
                 }
             }
         }
@@ -55,7 +55,7 @@ public class GameManager : MonoBehaviour
         if (StickManCount <= 0 && !gameCompleteRaised)
         {
             gameCompleteRaised = true;
-            GameEvents.OnGameComplete(this, EventArgs.Empty);
+            GameEvents.OnGameComplete?.Invoke(this, EventArgs.Empty);
         }
     }
 }

@@ -32,7 +32,7 @@ namespace UnityEngine
         /// <summary>Set by Application.Quit.</summary>
         public static bool quit;
 
-        public static IEnumerable<GameObject> Objects { get { return objects.Where(o => !o.destroyed); } }
+        public static IEnumerable<GameObject> Objects { get { return objects; } }
 
         public static void AddScene(string name, Action setup) { scenes.Add(new KeyValuePair<string, Action>(name, setup)); }
 
@@ -93,6 +93,9 @@ namespace UnityEngine
         public static void Frame()
         {
             frameCount++;
+            // Messages sent during this frame arrive in the next one.
+            List<string[]> arrived = messages.ToList();
+            messages.Clear();
             Time.deltaTime = Time.timeScale / 60f;
             Time.now += Time.deltaTime;
             List<MonoBehaviour> live = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(c => c.live).ToList();
@@ -117,9 +120,8 @@ namespace UnityEngine
             {
                 if (coroutines.Contains(co)) Step(co);
             }
-            foreach (string[] m in messages.ToList())
+            foreach (string[] m in arrived)
             {
-                messages.Remove(m);
                 GameObject target = GameObject.Find(m[0]);
                 if (target == null) Debug.Log("SendMessage " + m[1] + ": object " + m[0] + " not found");
                 else foreach (Component c in target.components.ToList()) Send(c, m[1], m[2]);

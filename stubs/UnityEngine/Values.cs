@@ -103,7 +103,8 @@ namespace UnityEngine
     {
         static System.Random random = new System.Random();
         public static int Range(int min, int max) { return random.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
+        // Both bounds included.
+        public static float Range(float min, float max) { return min + (max - min) * random.Next(0, (1 << 24) + 1) / (1 << 24); }
     }
 
     public static class Mathf
