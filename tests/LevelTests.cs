@@ -77,8 +77,8 @@ public class LevelTests : GameTest
 
         Do("call InGameUI.HomeButton", "wait 0.1");
         Assert.True(Shows("LevelSelectionUI"));
-        Assert.True(GameObject.Find("Level2").GetComponent<ButtonScript>().enabled);
-        Assert.Equal(3, GameObject.Find("Level1").transform.GetChild(1).GetComponent<LevelStars>().Stars.Count(s => s.activeSelf));
+        Assert.True(Find("Level2").GetComponent<ButtonScript>().enabled);
+        Assert.Equal(3, Find("Level1").transform.GetChild(1).GetComponent<LevelStars>().Stars.Count(s => s.activeSelf));
     }
 
     [Fact]
@@ -247,8 +247,8 @@ public class LevelTests : GameTest
         Play("Level2");
         ParentExplosive barrel = Get<ParentExplosive>();
         Do("enter BlastZone Stickman1", "enter BlastZone Explosive");
-        Assert.Same(GameObject.Find("Stickman1"), barrel.Stickman);
-        Assert.Same(GameObject.Find("Explosive"), barrel.Barrels);
+        Assert.Same(Find("Stickman1"), barrel.Stickman);
+        Assert.Same(Find("Explosive"), barrel.Barrels);
         Do("leave BlastZone Stickman1");
         Assert.Null(barrel.Stickman);
         Assert.NotNull(barrel.Barrels);
