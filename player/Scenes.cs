@@ -134,7 +134,7 @@ public static class Scenes
         Add<Text>(video, "videocount");
         Add<Text>(video, "TotalvideoCount");
         Go(video, "avlibletxt");
-        Go(video, "notavlibletxt");
+        Go(video, "notavlibletxt", false);
         menu.Weapon = Children(weaponry, "Weapon", 10);
         menu.WeaponButton = Children(weaponry, "WeaponButton", 10);
         foreach (GameObject button in menu.WeaponButton)
@@ -170,7 +170,8 @@ public static class Scenes
         bonus.Claimbutton = Go(panel, "Claimbutton");
 
         Add<MyAdsManager>(null, "MyAdsManager");
-        MenuCharacter hero = Add<MenuCharacter>(null, "MenuCharacter");
+        // Under the menu panel: it shows the current weapon each time the menu comes back.
+        MenuCharacter hero = Add<MenuCharacter>(menuUI, "MenuCharacter");
         hero.gameObject.AddComponent<Animator>();
         hero.weapons = Children(hero.gameObject, "Gun", 10);
     }

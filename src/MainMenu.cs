@@ -20,6 +20,7 @@ public class MainMenu : MonoBehaviour
 	public GameObject RemoveAdsButton;
 	public AudioSource Clickedbutton;
 	public GameObject NoMoney;
+	GameObject noMoneyShop;
 	[HideInInspector]
 	public bool CoinRewarded;
 	public Text[] LocalizedRate;
@@ -597,6 +598,7 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public void OnClickBuyCharacter(int ID)
     {
+        noMoneyShop = CharacterUI;
         switch (ID)
         {
             case 1:
@@ -974,6 +976,7 @@ public class MainMenu : MonoBehaviour
     /// </summary>
     public void OnClickBuyWeapon()
     {
+        noMoneyShop = weaponryUI;
         int i = selectorManager.Controller.IndexSelected;
         switch (i)
         {
@@ -1109,12 +1112,12 @@ public class MainMenu : MonoBehaviour
         NoMoney.SetActive(false);
     }
     /// <summary>
-    /// This always returns to the weaponry screen, whichever shop opened the no-money panel.
+    /// Returns to the shop that opened the no-money panel.
     /// </summary>
     public void OnClickNoMoreCoinsNo()
     {
         NoMoney.SetActive(false);
-        weaponryUI.SetActive(true);
+        noMoneyShop.SetActive(true);
     }
     /// <summary>
     /// Only stores the choice. Callers have to check that the slot is owned.

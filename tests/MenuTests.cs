@@ -127,7 +127,9 @@ public class MenuTests : GameTest
         Assert.True(Shows("NoMoney"));
         Assert.Equal(0, PlayerPrefs.GetInt("Weapon1"));
         PlayerPrefs.SetInt("TotalCoins", 2000);
-        Do("call MainMenu.OnClickNoMoreCoinsNo", "call MainMenu.OnClickBuyWeapon");
+        Do("call MainMenu.OnClickNoMoreCoinsNo");
+        Assert.True(Shows("weaponryUI"));
+        Do("call MainMenu.OnClickBuyWeapon");
         Assert.Equal(1, PlayerPrefs.GetInt("Weapon1"));
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentWeapon"));
         Assert.Equal("500", Text("Coins"));
@@ -180,7 +182,9 @@ public class MenuTests : GameTest
         Claimed();
         MainMenu menu = Get<MainMenu>();
         Button button = menu.WatchRewardedAd.GetComponent<Button>();
-        Do("call MainMenu.OnClickweaponry", "call MainMenu.OnClickWeaponPreview 1", "call MainMenu.LoadWeaponrySystem", "wait 2");
+        Do("call MainMenu.OnClickweaponry", "call MainMenu.OnClickWeaponPreview 1", "call MainMenu.LoadWeaponrySystem");
+        Assert.False(menu.notavlibletxt.activeSelf);
+        Do("wait 2");
         Assert.True(button.interactable && menu.avlibletxt.activeSelf && !menu.notavlibletxt.activeSelf);
         Assert.Equal("3", menu.TotalvideoCount.text);
 
@@ -231,6 +235,9 @@ public class MenuTests : GameTest
         Assert.True(Shows("NoMoney"));
         Assert.False(Shows("CharacterUI"));
         Assert.Equal(0, PlayerPrefs.GetInt("Character2"));
+        Do("call MainMenu.OnClickNoMoreCoinsNo");
+        Assert.True(Shows("CharacterUI"));
+        Assert.False(Shows("weaponryUI"));
     }
 
     [Fact]
@@ -300,7 +307,8 @@ public class MenuTests : GameTest
     [Theory]
     [InlineData(1, 5, 5)]
     [InlineData(3, 5, 1)]
-    public void DailyBonusGoesOnTheNextDayAndStartsAgainAfterMissedDays(int daysAgo, int day, int offered)
+    [InlineData(1, 31, 1)]
+    public void DailyBonusGoesOnTheNextDayAndStartsAgainAfterMissedDaysOrTheLastDay(int daysAgo, int day, int offered)
     {
         PlayerPrefs.SetInt("LastReward", Day(-daysAgo));
         PlayerPrefs.SetInt("DailyBonus", day);
@@ -389,7 +397,7 @@ public class MenuTests : GameTest
         MenuCharacter hero = Get<MenuCharacter>();
         Assert.Equal(new[] { 0 }, Enumerable.Range(0, 10).Where(i => hero.weapons[i].activeSelf));
         Assert.Equal(0, hero.GetComponent<Animator>().GetInteger("decide"));
-        Do("call MainMenu.OnClickSelectWeapon 4", "call MenuCharacter.WeaponChanged");
+        Do("call MainMenu.OnClickweaponry", "call MainMenu.OnClickSelectWeapon 4", "call MainMenu.OnClickweaponryBack");
         Assert.Equal(new[] { 4 }, Enumerable.Range(0, 10).Where(i => hero.weapons[i].activeSelf));
     }
 
