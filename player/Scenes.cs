@@ -209,10 +209,10 @@ public static class Scenes
         Add<Text>(hud, "currentlvltxt");
         Go(hud, "ThePauseButton");
         ui.Tutorial = new[] { Go(hud, "TutorialHand") };
+        Go(hud, "shootLeftBtn");
+        Go(hud, "shootRightBtn");
         // Outside the HUD: GameOver hides it by name.
-        GameObject shoot = Go(canvas, "Shoot");
-        Go(shoot, "shootLeftBtn");
-        Go(shoot, "shootRightBtn");
+        Go(canvas, "Shoot");
         Go(canvas, "PauseUi", false);
         Fill(Add<GameOver>(canvas, "GameOverUi", false));
         Go(canvas, "gameoverfinal", false);

@@ -14,10 +14,31 @@ public class GameManager : MonoBehaviour
     public int totalshot;
     public int currentShot;
     public int StickManCount;
-    public bool ShootLaser;
 
     bool gameOverRaised;
     bool gameCompleteRaised;
+    PrisonerScript prisoner;
+
+    /// <summary>
+    /// Setting it fires one shot at once, so the shots left are already down when the caller reads
+    /// them.
+    /// </summary>
+    public bool ShootLaser
+    {
+        set
+        {
+            if (value && currentShot > 0)
+            {
+                currentShot--;
+                // The last shot is gone and stickmen are left: InGameUI checks again before the
+                // game over panel shows.
+                if (currentShot == 0 && StickManCount > 0)
+                {
+                    RaiseGameOver();
+                }
+            }
+        }
+    }
 
     void Start()
     {
@@ -30,32 +51,33 @@ public class GameManager : MonoBehaviour
             }
         }
         currentShot = totalshot;
+        prisoner = FindObjectOfType<PrisonerScript>();
     }
 
     void Update()
     {
         StickManCount = GameObject.FindGameObjectsWithTag("Stickman").Length;
 
-        if (ShootLaser)
+        // The prisoner was struck and has left the level while stickmen are left.
+        if (!ReferenceEquals(prisoner, null) && !prisoner && StickManCount > 0 && !gameOverRaised)
         {
-            ShootLaser = false;
-            if (currentShot > 0)
-            {
-                currentShot--;
-                // The last shot is gone and stickmen are left: InGameUI checks again before the
-                // game over panel shows.
-                if (currentShot == 0 && StickManCount > 0 && !gameOverRaised)
-                {
-                    gameOverRaised = true;
-                    GameEvents.OnGameOver?.Invoke(this, EventArgs.Empty);
-                }
-            }
+            GameOver.prsnr = true;
+            RaiseGameOver();
         }
 
         if (StickManCount <= 0 && !gameCompleteRaised)
         {
             gameCompleteRaised = true;
             GameEvents.OnGameComplete?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    void RaiseGameOver()
+    {
+        if (!gameOverRaised)
+        {
+            gameOverRaised = true;
+            GameEvents.OnGameOver?.Invoke(this, EventArgs.Empty);
         }
     }
 }

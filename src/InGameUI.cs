@@ -312,11 +312,11 @@ public class InGameUI : MonoBehaviour
             }
 
             HudUI.SetActive(false);
-            // Exactly one branch is chosen by the label's name length, then its text length. Only
-            // that branch's banner is toggled; the others keep their state.
-            if (LevelNo.name.Length > 10)
+            // Exactly one branch is chosen by the label's text length. Only that branch's banner is
+            // toggled; the others keep their state.
+            if (LevelNo.text.Length > 10)
             {
-                if (currentlevel == 240)
+                if (LevelBuildIndex == 240)
                 {
                     lastlevel.SetActive(true);
                 }
@@ -328,7 +328,7 @@ public class InGameUI : MonoBehaviour
             }
             else if (LevelNo.text.Length > 8)
             {
-            if (currentlevel == 120)
+            if (LevelBuildIndex == 120)
                 {
                     chap2.SetActive(true);
                 }
@@ -339,7 +339,7 @@ public class InGameUI : MonoBehaviour
             }
             else if (LevelNo.text.Length < 3)
             {
-                if (currentlevel == 180)
+                if (LevelBuildIndex == 180)
                 {
                     chap3.SetActive(true);
                 }

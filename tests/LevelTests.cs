@@ -93,14 +93,18 @@ public class LevelTests : GameTest
         Assert.Equal(3, PlayerPrefs.GetInt("StarsLevel2"));
     }
 
-    [Fact]
-    public void ClearingTheLastLevelOfChapterOneShowsItsBanner()
+    [Theory]
+    [InlineData("Level60", "chap1", "Achieved 1st Chapter")]
+    [InlineData("Level1060", "chap2", "Achieved 2nd Chapter")]
+    [InlineData("60", "chap3", "Achieved 3rd Chapter")]
+    [InlineData("Levelno4060", "lastlevel", "Achieved 4th Chapter")]
+    public void ClearingTheLastLevelOfAChapterShowsItsBanner(string level, string banner, string achievement)
     {
-        Play("Level60");
+        Play(level);
         Clear();
-        Assert.True(Shows("chap1"));
+        Assert.Equal(new[] { banner }, new[] { "chap1", "chap2", "chap3", "lastlevel" }.Where(Shows));
         Assert.True(Shows("AchievementsPanel"));
-        Assert.Equal(1, PlayerPrefs.GetInt("Achieved 1st Chapter"));
+        Assert.Equal(1, PlayerPrefs.GetInt(achievement));
     }
 
     [Fact]
@@ -133,9 +137,7 @@ public class LevelTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("LevelAttempts"));
         Assert.Equal(0, PlayerPrefs.GetInt("LevelsCompleted"));
 
-        Do("call InGameUI.Restart", "wait 0.1");
-        GameOver.prsnr = true;
-        Do(Shoot, Shoot, Shoot, "wait 1.1");
+        Do("call InGameUI.Restart", "wait 0.1", "hit Prisoner", "wait 1.1");
         Assert.True(Shows("prs"));
         Assert.False(Shows("bulet"));
     }
@@ -157,10 +159,11 @@ public class LevelTests : GameTest
         Play("Level2");
         Do(Shoot, Shoot, Shoot, "wait 1.1", "call InGameUI.videoresume 4", "wait 0.1");
         Assert.Equal(5, Get<GameManager>().currentShot);
-        Assert.True(Shows("HudUI"));
+        Assert.True(Shows("HudUI") && Shows("shootLeftBtn"));
         Assert.False(Shows("GameOverUi"));
 
-        Do(Shoot, Shoot, Shoot, Shoot, Shoot, Shoot, "wait 3.8");
+        Do(Shoot, Shoot, Shoot, Shoot, Shoot, "wait 3.8");
+        Assert.Equal(0, Get<GameManager>().currentShot);
         Assert.False(Shows("HudUI") || Shows("gameoverfinal"));
         Do("wait 0.2");
         Assert.True(Shows("gameoverfinal"));
@@ -252,6 +255,10 @@ public class LevelTests : GameTest
         Do("leave BlastZone Stickman1");
         Assert.Null(barrel.Stickman);
         Assert.NotNull(barrel.Barrels);
+        Do("enter BlastZone Stickman1", "hit Explosive");
+        Assert.False(Shows("Stickman1"));
+        Do("hit Stickman2", "wait 2");
+        Assert.True(Shows("GameCompleteUI"));
 
         Do("key Space");
         Assert.False(Shows("Projectile"));

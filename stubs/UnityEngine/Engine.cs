@@ -211,21 +211,27 @@ namespace UnityEngine
         {
             if (o is Component c)
             {
+                if (c.destroyed) return;
                 Sleep(c);
                 c.destroyed = true;
                 c.go.components.Remove(c);
+                if (c.awoken) Send(c, "OnDestroy");
                 return;
             }
             GameObject go = (GameObject)o;
             if (go.destroyed) return;
             Sleep(go);
+            List<Component> parts = new List<Component>();
             foreach (GameObject child in objects.Where(x => Under(x, go)).ToList())
             {
                 child.destroyed = true;
                 foreach (Component part in child.components) part.destroyed = true;
+                parts.AddRange(child.components);
                 objects.Remove(child);
             }
             go.transform.parent = null;
+            // OnDestroy goes to the components that woke, as in Unity.
+            foreach (Component part in parts.Where(p => p.awoken)) Send(part, "OnDestroy");
         }
 
         static bool Under(GameObject o, GameObject root)
