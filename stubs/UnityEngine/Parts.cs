@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's render, sound and UI parts (UnityEngine, UnityEngine.UI): they keep their state only.
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -39,7 +38,7 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public static Camera main { get { return Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null); } }
+        public static Camera main { get { return FindObjectOfType<Camera>(); } }
     }
 
     public class ParticleSystem : Component
@@ -109,8 +108,9 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName)
         {
-            if (Engine.SceneIndex(sceneName) < 0) Debug.Log("Scene '" + sceneName + "' couldn't be loaded");
-            else Engine.RequestLoad(Engine.SceneIndex(sceneName));
+            int index = Engine.SceneIndex(sceneName);
+            if (index < 0) Debug.Log("Scene '" + sceneName + "' couldn't be loaded");
+            else Engine.RequestLoad(index);
         }
     }
 }
