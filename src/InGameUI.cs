@@ -514,7 +514,7 @@ public class InGameUI : MonoBehaviour
                 GameManager.tutorial = 2;
                 
             }
-            if (GameManager.tutorial != 3)
+            else if (GameManager.tutorial != 3)
             {
                 HudUI.SetActive(false);
                 Invoke("GameoverUIActivate", 1);

@@ -339,20 +339,23 @@ public class MenuTests : GameTest
         }
     }
 
-    [Fact]
-    public void DailyBonusCountsDaysByTheLocalDate()
+    [Theory]
+    [InlineData("America/New_York", -3, true)]
+    [InlineData("Asia/Tokyo", 0.5, false)]
+    public void DailyBonusCountsDaysByTheLocalDate(string timeZone, double claimedAtHour, bool offered)
     {
         string zone = Environment.GetEnvironmentVariable("TZ");
-        Environment.SetEnvironmentVariable("TZ", "America/New_York");
+        Environment.SetEnvironmentVariable("TZ", timeZone);
         TimeZoneInfo.ClearCachedData();
         try
         {
-            // Claimed yesterday at 21:00 New York time, already the next day in UTC.
-            PlayerPrefs.SetInt("LastReward", (int)new DateTimeOffset(DateTime.Today.AddHours(-3)).ToUnixTimeSeconds());
+            // Claimed yesterday at 21:00 in New York, already today in UTC; or today at 00:30 in
+            // Tokyo, still yesterday in UTC.
+            PlayerPrefs.SetInt("LastReward", (int)new DateTimeOffset(DateTime.Today.AddHours(claimedAtHour)).ToUnixTimeSeconds());
             PlayerPrefs.SetInt("DailyBonus", 3);
             Do("wait 0.1");
-            Assert.True(Shows("dailyBonusPanel"));
-            Assert.True(Get<DailyBonusManager>().dailyBonusItems[2].anim.GetBool("Selected"));
+            Assert.Equal(offered, Shows("dailyBonusPanel"));
+            Assert.Equal(offered, Get<DailyBonusManager>().dailyBonusItems[2].anim.GetBool("Selected"));
         }
         finally
         {
