@@ -441,10 +441,10 @@ public class InGameUI : MonoBehaviour
         }
     }
 
-    public void videodoublecoins(int a)
+    public void videodoublecoins(int rewardCase)
     {
-        MyAdsManager.Rewardcase = a;
-        MyAdsManager.Instance.RequestVideo(a);
+        MyAdsManager.Rewardcase = rewardCase;
+        MyAdsManager.Instance.RequestVideo(rewardCase);
         FindObjectOfType<Stars>().RewardDoubleCoins();
     }
 
@@ -453,10 +453,10 @@ public class InGameUI : MonoBehaviour
         FindObjectOfType<Stars>().RewardDoubleCoins();
     }
 
-    public void videoresume(int a)
+    public void videoresume(int rewardCase)
     {
-        MyAdsManager.Rewardcase = a;
-        MyAdsManager.Instance.RequestVideo(a);
+        MyAdsManager.Rewardcase = rewardCase;
+        MyAdsManager.Instance.RequestVideo(rewardCase);
     }
 
     public void rewardbullets()
@@ -469,10 +469,10 @@ public class InGameUI : MonoBehaviour
         HudUI.SetActive(true);
     }
 
-    public void watchvideo(int x)
+    public void watchvideo(int rewardCase)
     {
-        MyAdsManager.Rewardcase = x;
-        MyAdsManager.Instance.RequestVideo(x);
+        MyAdsManager.Rewardcase = rewardCase;
+        MyAdsManager.Instance.RequestVideo(rewardCase);
         Reward();
     }
 

@@ -42,7 +42,7 @@ public class MainMenu : MonoBehaviour
     public GameObject SettingsUI;
     public AudioSource BackgroundMusic;
     public Text fireOrientText;
-    public static int myx;
+    public static int coinRewardCase;
 
 	//Character Screen
 
@@ -77,13 +77,13 @@ public class MainMenu : MonoBehaviour
     public GameObject CoinShopUI;
     public Text[] TotalCoins;
 	public Image GetFreeCoins;
-	Color tempColor; 
+	Color freeCoinsColor; 
     // Use this for initialization
 
     void Awake()
     {
 		
-		tempColor = GetFreeCoins.color;
+		freeCoinsColor = GetFreeCoins.color;
 		instance = this;
         // Coins and level progress start at 0 only when both keys are missing.
         if (!PlayerPrefs.HasKey("LevelsCompleted") && !(PlayerPrefs.HasKey("TotalCoins")))
@@ -301,12 +301,12 @@ public class MainMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The value is kept in the static myx so that it is still there when the SDK calls back. The
-	/// listener is this GameObject's name, so ad callbacks reach methods on it by name.
+	/// The value is kept in the static coinRewardCase so that it is still there when the SDK calls
+	/// back. The listener is this GameObject's name, so ad callbacks reach methods on it by name.
 	/// </summary>
-	public void watchvideo(int x)
+	public void watchvideo(int rewardCase)
 	{
-		myx = x;
+		coinRewardCase = rewardCase;
 		// Renaming this GameObject changes the name the SDK sends callbacks to.
 		BrireVioAds.getInstance ().setListener (transform.name);
 		BrireVioAds.getInstance ().loadVideoAds (1);
@@ -323,9 +323,9 @@ public class MainMenu : MonoBehaviour
 	}
 
 
-	public void dailyrewardvideo(int b)
+	public void dailyrewardvideo(int rewardCase)
 	{
-		watchvideo(b);
+		watchvideo(rewardCase);
 	}
 
 	public void rewarddailycoins()
@@ -853,57 +853,57 @@ public class MainMenu : MonoBehaviour
                     WatchRewardedAd.SetActive(true);
                     if (i == 1)
                     {   
-                        var z = PlayerPrefs.GetInt("secondweaponvideo");
+                        var watched = PlayerPrefs.GetInt("secondweaponvideo");
 						int total = 3;
-						videocount.text = z.ToString ();
+						videocount.text = watched.ToString ();
 						TotalvideoCount.text = total.ToString ();
 						// Once the watched count reaches the required total of 3, the button
 						// hides. The counter itself is not changed here.
-						if (z >= 3)
+						if (watched >= total)
 						{
 							WatchRewardedAd.SetActive (false);
 						}
                     }
                     if (i == 2)
                     {
-                        var z = PlayerPrefs.GetInt("thirdweaponvideo");
+                        var watched = PlayerPrefs.GetInt("thirdweaponvideo");
 						int total = 6;
-						videocount.text = z.ToString ();
+						videocount.text = watched.ToString ();
 						TotalvideoCount.text = total.ToString ();
-						if (z >= 6)
+						if (watched >= total)
 						{
 							WatchRewardedAd.SetActive (false);
 						}
                     }
                     if (i == 4)
                     {
-                        var z = PlayerPrefs.GetInt("fifthweaponvideo");
+                        var watched = PlayerPrefs.GetInt("fifthweaponvideo");
 						int total = 10;
-						videocount.text = z.ToString ();
+						videocount.text = watched.ToString ();
 						TotalvideoCount.text = total.ToString ();
-						if (z >= 10)
+						if (watched >= total)
 						{
 							WatchRewardedAd.SetActive (false);
 						}
                     }
                     if (i == 6)
                     {
-                        var z = PlayerPrefs.GetInt("seventhweaponvideo");
+                        var watched = PlayerPrefs.GetInt("seventhweaponvideo");
 						int total = 15;
 						TotalvideoCount.text = total.ToString ();
-						videocount.text = z.ToString ();
-						if (z >= 15)
+						videocount.text = watched.ToString ();
+						if (watched >= total)
 						{
 							WatchRewardedAd.SetActive (false);
 						}
                     }
                     if (i == 8)
                     {
-                        var z = PlayerPrefs.GetInt("ninethweaponvideo");
+                        var watched = PlayerPrefs.GetInt("ninethweaponvideo");
 						int total = 19;
 						TotalvideoCount.text = total.ToString ();
-						videocount.text = z.ToString ();
-						if (z >= 19)
+						videocount.text = watched.ToString ();
+						if (watched >= total)
 						{
 							WatchRewardedAd.SetActive (false);
 						}
@@ -1175,7 +1175,8 @@ public class MainMenu : MonoBehaviour
 		MyAdsManager.Instance.ShowVideo ();
         }
     /// <summary>
-    /// This is the SDK reward callback, and it always grants 100 coins whatever myx holds.
+    /// This is the SDK reward callback, and it always grants 100 coins whatever coinRewardCase
+    /// holds.
     /// </summary>
     public void VideoAdsCallBack()
     {

@@ -25,10 +25,10 @@ public class MenuCharacter : MonoBehaviour
     {
         // Defaults to 0 when unset, so the first weapon shows; an index outside the array hides
         // every weapon.
-        int equiped = PlayerPrefs.GetInt("CurrentWeapon");//获取武器
+        int equipped = PlayerPrefs.GetInt("CurrentWeapon");//获取武器
         for (int i = 0; i < weapons.Length; i++)
         {
-            if (i == equiped)//如果当前为指定的武器，则使其变为主动状态
+            if (i == equipped)//如果当前为指定的武器，则使其变为主动状态
             {
                 weapons[i].SetActive(true);
             }

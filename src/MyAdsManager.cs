@@ -47,11 +47,11 @@ public class MyAdsManager : MonoBehaviour
     }
 
 
-    public void RequestVideo( int X)
+    public void RequestVideo( int placementID)
     { 
         // Registers the listener again before each load, in case the native side has lost it.
         BrireVioAds.getInstance().setListener(transform.name);
-        BrireVioAds.getInstance().loadVideoAds(X);
+        BrireVioAds.getInstance().loadVideoAds(placementID);
     }
 
     public void ShowVideo()
@@ -106,10 +106,10 @@ public class MyAdsManager : MonoBehaviour
                 // FindObjectOfType returns null when no MainMenu is loaded, so these cases need
                 // the menu scene to be active.
                 FindObjectOfType<MainMenu>().HasViewed();
-                int temp1 = PlayerPrefs.GetInt("secondweaponvideo");
-                temp1++;
-                PlayerPrefs.SetInt("secondweaponvideo", temp1);
-                if (temp1 == 3)
+                int secondWeaponVideos = PlayerPrefs.GetInt("secondweaponvideo");
+                secondWeaponVideos++;
+                PlayerPrefs.SetInt("secondweaponvideo", secondWeaponVideos);
+                if (secondWeaponVideos == 3)
                 {
                     FindObjectOfType<MainMenu>().Rewardsecondwaepon();
 
@@ -119,10 +119,10 @@ public class MyAdsManager : MonoBehaviour
 
             case 3:
                 FindObjectOfType<MainMenu>().HasViewed();
-                int temp2 = PlayerPrefs.GetInt("thirdweaponvideo");
-                temp2++;
-                PlayerPrefs.SetInt("thirdweaponvideo", temp2);
-                if (temp2 == 6)
+                int thirdWeaponVideos = PlayerPrefs.GetInt("thirdweaponvideo");
+                thirdWeaponVideos++;
+                PlayerPrefs.SetInt("thirdweaponvideo", thirdWeaponVideos);
+                if (thirdWeaponVideos == 6)
                 {
                     FindObjectOfType<MainMenu>().Rewardthirdwaepon();
 
@@ -138,10 +138,10 @@ public class MyAdsManager : MonoBehaviour
 
             case 5:
                 FindObjectOfType<MainMenu>().HasViewed();
-                int temp5 = PlayerPrefs.GetInt("fifthweaponvideo");
-                temp5++;
-                PlayerPrefs.SetInt("fifthweaponvideo", temp5);
-                if (temp5 == 10)
+                int fifthWeaponVideos = PlayerPrefs.GetInt("fifthweaponvideo");
+                fifthWeaponVideos++;
+                PlayerPrefs.SetInt("fifthweaponvideo", fifthWeaponVideos);
+                if (fifthWeaponVideos == 10)
                 {
                     FindObjectOfType<MainMenu>().RewardFifthwaepon();
 
@@ -152,10 +152,10 @@ public class MyAdsManager : MonoBehaviour
 
             case 7:
                 FindObjectOfType<MainMenu>().HasViewed();
-                int temp7 = PlayerPrefs.GetInt("seventhweaponvideo");
-                temp7++;
-                PlayerPrefs.SetInt("seventhweaponvideo", temp7);
-                if (temp7 == 15)
+                int seventhWeaponVideos = PlayerPrefs.GetInt("seventhweaponvideo");
+                seventhWeaponVideos++;
+                PlayerPrefs.SetInt("seventhweaponvideo", seventhWeaponVideos);
+                if (seventhWeaponVideos == 15)
                 {
                     FindObjectOfType<MainMenu>().RewardSeventhwaepon();
 
@@ -165,10 +165,10 @@ public class MyAdsManager : MonoBehaviour
 
             case 9:
                 FindObjectOfType<MainMenu>().HasViewed();
-                int temp9 = PlayerPrefs.GetInt("ninethweaponvideo");
-                temp9++;
-                PlayerPrefs.SetInt("ninethweaponvideo", temp9);
-                if (temp9 == 19)
+                int ninthWeaponVideos = PlayerPrefs.GetInt("ninethweaponvideo");
+                ninthWeaponVideos++;
+                PlayerPrefs.SetInt("ninethweaponvideo", ninthWeaponVideos);
+                if (ninthWeaponVideos == 19)
                 {
                     FindObjectOfType<MainMenu>().RewardNinethwaepon();
 
