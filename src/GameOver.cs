@@ -15,7 +15,7 @@ public class GameOver : MonoBehaviour
          void OnEnable()
     {    
         GameManager.tutorial++;
-        GameObject.Find("Shoot").gameObject.SetActive(false);
+        GameObject.Find("Shoot").SetActive(false);
         if (prsnr)
         {
             prs.SetActive(true);

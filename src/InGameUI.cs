@@ -87,11 +87,6 @@ public class InGameUI : MonoBehaviour
         {
             PlayerPrefs.SetInt("FirstSessionPlaySucessPopUp", 1);
         }
-
-        if (!PlayerPrefs.HasKey("FirstSessionPlaySucessPopUp"))
-        {
-            PlayerPrefs.SetInt("FirstSessionPlaySucessPopUp", 1);
-        }
     }
 
     /// <summary>
@@ -112,7 +107,7 @@ public class InGameUI : MonoBehaviour
 
     private void Update()
     {
-        LaserCountText.text = "" + gameManager.currentShot;
+        LaserCountText.text = gameManager.currentShot.ToString();
 
         // The release object shows only while no stickmen remain and baars is set; OnGameComplete
         // is skipped in that state.
@@ -140,12 +135,12 @@ public class InGameUI : MonoBehaviour
         resume = true;
         soundcontrol = FindObjectOfType<SoundController>();
         gameManager = FindObjectOfType<GameManager>();
-        LevelNo.text = "" + SceneManager.GetActiveScene().name;
+        LevelNo.text = SceneManager.GetActiveScene().name;
         shootLeftBtn.SetActive(PlayerPrefs.GetInt("FireButton") == 0);
         shootRightBtn.SetActive(PlayerPrefs.GetInt("FireButton") == 1);
 
         // A hint run starts paused, and only the got-it panel is shown.
-        if (GameManager.hint == true)
+        if (GameManager.hint)
         {
             Time.timeScale = 0;
             gotitUi.SetActive(true);
@@ -360,8 +355,6 @@ public class InGameUI : MonoBehaviour
                 }
             }
 
-            int totalkills = PlayerPrefs.GetInt("totalkills");
-
             resume = true;
 
             // Keyed by build index, not by the parsed level number. HasKey makes each achievement
@@ -514,7 +507,7 @@ public class InGameUI : MonoBehaviour
                 GameManager.tutorial = 2;
                 
             }
-            else if (GameManager.tutorial != 3)
+            else
             {
                 HudUI.SetActive(false);
                 Invoke("GameoverUIActivate", 1);
@@ -544,7 +537,7 @@ public class InGameUI : MonoBehaviour
 
         if (ShowAchievementPanel)
         {
-            AchievementsPanel.gameObject.SetActive(true);
+            AchievementsPanel.SetActive(true);
         }
     }
 
@@ -555,7 +548,7 @@ public class InGameUI : MonoBehaviour
         // From Awake the flag is still false, so the panel is left as the scene set it.
         if (ShowAchievementPanel)
         {
-            AchievementsPanel.gameObject.SetActive(false);
+            AchievementsPanel.SetActive(false);
         }
     }
 }

@@ -12,7 +12,7 @@ public class LevelLocked : MonoBehaviour
     void Awake()
     {
         // A sibling named "Stars" is required, or Stars stays null.
-        foreach (Transform item in transform.parent.transform)
+        foreach (Transform item in transform.parent)
         {
             if (item.name == "Stars")
             {
@@ -21,14 +21,14 @@ public class LevelLocked : MonoBehaviour
             }
         }
         // The passed name is unused; the check reads the parent's name directly.
-        if (isPreviousUnlocked(transform.parent.transform.name))
+        if (isPreviousUnlocked(transform.parent.name))
         {
             Stars.gameObject.SetActive(true);
-            transform.gameObject.SetActive(false);
+            gameObject.SetActive(false);
         }
         else
         {
-            transform.gameObject.SetActive(true);
+            gameObject.SetActive(true);
             Stars.gameObject.SetActive(false);
 
         }
@@ -38,10 +38,10 @@ public class LevelLocked : MonoBehaviour
     {
 
         // Names over 10 characters are tested first, so the next branch only sees lengths 9 or 10.
-        if (transform.parent.transform.gameObject.name.Length > 10)
+        if (transform.parent.name.Length > 10)
         {
             // The last two characters must be digits, or int.Parse throws.
-            var s = int.Parse(transform.parent.transform.name.Substring(transform.parent.transform.name.Length - 2));
+            var s = int.Parse(transform.parent.name.Substring(transform.parent.name.Length - 2));
             // Level 1 checks its own key; others check the level before, e.g. "07" checks
             // "Levelno4006".
             if (s != 1)
@@ -57,9 +57,9 @@ public class LevelLocked : MonoBehaviour
 
                 return false;
         }
-        else if ((transform.parent.transform.gameObject.name.Length > 8) && (transform.parent.transform.gameObject.name.Length < 12))
+        else if ((transform.parent.name.Length > 8) && (transform.parent.name.Length < 12))
         {
-            int s =int.Parse(transform.parent.transform.name.Substring(transform.parent.transform.name.Length - 2));
+            int s =int.Parse(transform.parent.name.Substring(transform.parent.name.Length - 2));
             if (s != 1)
             {
                 s -= 1;
@@ -74,10 +74,10 @@ public class LevelLocked : MonoBehaviour
 
                 return false;
         }
-        else if (transform.parent.transform.gameObject.name.Length < 3)
+        else if (transform.parent.name.Length < 3)
         {
             // One- or two-digit names, e.g. "7", check key "6".
-            int s =int.Parse(transform.parent.transform.name);
+            int s =int.Parse(transform.parent.name);
             if (s != 1)
             {
                 s -= 1;

@@ -6,9 +6,9 @@ public class LevelStars : MonoBehaviour
     void Awake()
     {
         // Example key: "StarsLevel3". A count above Stars.Length throws.
-        if (PlayerPrefs.HasKey("Stars" + transform.parent.transform.name))
+        if (PlayerPrefs.HasKey("Stars" + transform.parent.name))
         {
-            var earned = PlayerPrefs.GetInt("Stars" + transform.parent.transform.name);
+            var earned = PlayerPrefs.GetInt("Stars" + transform.parent.name);
             for (int i = earned; i > 0; i--)
             {
                 Stars[i - 1].SetActive(true);

@@ -13,7 +13,7 @@ public class LevelUnlock : MonoBehaviour
     void Start()
     {
         // A missing key reads 0, so the level stays locked.
-        if (PlayerPrefs.GetInt(PreviousLevel.gameObject.name) == 1)
+        if (PlayerPrefs.GetInt(PreviousLevel.name) == 1)
         {
             GetComponent<ButtonScript>().enabled = true;
             GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);

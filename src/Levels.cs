@@ -10,13 +10,13 @@ public class Levels : MonoBehaviour
         // Children are numbered in hierarchy order: Level1, Level2, and so on.
         foreach (Transform item in transform)
         {
-            childs.Add(item.gameObject.transform);
+            childs.Add(item);
         }
         for (int i = 0; i < childs.Count; i++)
         {
-            childs[i].transform.name = "Level" + (i + 1);
+            childs[i].name = "Level" + (i + 1);
             // The first child of each button must hold a Text.
-            childs[i].GetChild(0).GetComponent<Text>().text = childs[i].transform.name;
+            childs[i].GetChild(0).GetComponent<Text>().text = childs[i].name;
         }
         // This runs in Awake so PreviousLevel is set before LevelUnlock.Start reads it; the first
         // button gets none.
