@@ -43,9 +43,10 @@ public class GameManager : MonoBehaviour
     void Start()
     {
         // The shots for the level come from the entry named like the scene.
+        string level = SceneManager.GetActiveScene().name;
         foreach (LevelBullets a in levelData.bulletsc)
         {
-            if (a.name == SceneManager.GetActiveScene().name)
+            if (a.name == level)
             {
                 totalshot = a.BulletesForLevel;
             }
