@@ -179,7 +179,7 @@ namespace UnityEngine
                 c.awoken = true;
                 Send(c, "Awake");
             }
-            if (!c.live && c.go.activeInHierarchy && (!(c is Behaviour b) || b.enabled))
+            if (!c.live && (!(c is Behaviour b) || b.enabled))
             {
                 c.live = true;
                 Send(c, "OnEnable");
